@@ -48,7 +48,7 @@ public static class Host
         return new House(menu, player, character, stairs, shopper);
     }
 
-    public static GameObject Place(string name, float x, float y)
+    private static GameObject Place(string name, float x, float y)
     {
         GameObject o = new GameObject(name);
         o.GetComponent<Transform>().position = new Vector3(x, y, 0);
@@ -125,7 +125,7 @@ public static class Host
             {
                 Hold(float.Parse(words[0], CultureInfo.InvariantCulture), float.Parse(words[1], CultureInfo.InvariantCulture), words.Length > 2 ? words[2] : null);
             }
-            Console.WriteLine(Host.Status(house));
+            Console.WriteLine(Status(house));
         }
     }
 }
