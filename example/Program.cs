@@ -94,12 +94,18 @@ public static class Host
         }
     }
 
+    // the prompt icons of a character, in the order of Prompt_Input
+    public static GameObject[] Icons(GameObject character)
+    {
+        Data data = character.GetComponent<Data>();
+        return new[] { data.A_Icon, data.B_Icon, data.X_Icon, data.Y_Icon };
+    }
+
     public static string Status(House house)
     {
         Vector3 player = house.player.GetComponent<Transform>().position;
         Transform shopper = house.shopper.GetComponent<Transform>();
-        string showing = string.Join(",", new[] { house.character, house.stairs }.Select(o => o.GetComponent<Data>())
-            .SelectMany(d => new[] { d.A_Icon, d.B_Icon, d.X_Icon, d.Y_Icon }).Where(i => i.activeSelf).Select(i => i.name));
+        string showing = string.Join(",", new[] { house.character, house.stairs }.SelectMany(Icons).Where(i => i.activeSelf).Select(i => i.name));
         return FormattableString.Invariant(
             $"scene={SceneManager.GetActiveScene().name} credits={(house.menu.GetComponent<DortevexMenuScripts>().credits.activeSelf ? "open" : "closed")} player=({player.x:0.00}, {player.y:0.00}) canMove={house.player.GetComponent<MovementScripts>().CanMove} prompt=[{showing}] shopper x={shopper.position.x:0.0} facing={(shopper.localScale.x > 0 ? "right" : "left")}");
     }

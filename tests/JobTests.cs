@@ -25,12 +25,6 @@ public class JobTests
         Host.Hold(0, 0, null);
     }
 
-    private GameObject[] Icons(GameObject character)
-    {
-        Data data = character.GetComponent<Data>();
-        return new[] { data.A_Icon, data.B_Icon, data.X_Icon, data.Y_Icon };
-    }
-
     private MovementScripts Movement => house.player.GetComponent<MovementScripts>();
 
     [Fact]
@@ -85,14 +79,14 @@ public class JobTests
     [Fact]
     public void Entering_a_character_shows_one_prompt_and_stops_the_player_until_leaving()
     {
-        Assert.All(Icons(house.character), icon => Assert.False(icon.activeSelf));
+        Assert.All(Host.Icons(house.character), icon => Assert.False(icon.activeSelf));
 
         MovePlayerTo(house.character);
         Assert.False(Movement.CanMove);
-        Assert.Equal(new[] { Movement.Prompt_Input }, Enumerable.Range(0, 4).Where(i => Icons(house.character)[i].activeSelf));
+        Assert.Equal(new[] { Movement.Prompt_Input }, Enumerable.Range(0, 4).Where(i => Host.Icons(house.character)[i].activeSelf));
 
         MovePlayerTo(house.shopper);
-        Assert.All(Icons(house.character), icon => Assert.False(icon.activeSelf));
+        Assert.All(Host.Icons(house.character), icon => Assert.False(icon.activeSelf));
     }
 
     [Fact]
@@ -117,12 +111,12 @@ public class JobTests
 
         Host.Hold(0, 0, buttons[(prompt + 1) % 4]);
         Assert.False(Movement.CanMove);
-        Assert.True(Icons(house.character)[prompt].activeSelf);
+        Assert.True(Host.Icons(house.character)[prompt].activeSelf);
         Assert.Equal("menu", SceneManager.GetActiveScene().name);
 
         Host.Hold(0, 0, buttons[prompt]);
         Assert.True(Movement.CanMove);
-        Assert.All(Icons(house.character), icon => Assert.False(icon.activeSelf));
+        Assert.All(Host.Icons(house.character), icon => Assert.False(icon.activeSelf));
         Assert.Equal("kitchen", SceneManager.GetActiveScene().name);
     }
 
