@@ -46,11 +46,11 @@ public class MovementScripts : MonoBehaviour
         v_Input = Input.GetAxis("Vertical"); //for vertical movement
 
         // GetButtonDown is true only on the frame the button goes down, so holding it does not
-        // count again.
-        A_Input = Input.GetButtonDown("GP_A"); // sets A_Input to true if A is pressed (Semi Automatic)
-        B_Input = Input.GetButtonDown("GP_B"); // sets B_Input to true if B is pressed (Semi Automatic)
-        X_Input = Input.GetButtonDown("GP_X"); // sets X_Input to true if X is pressed (Semi Automatic)
-        Y_Input = Input.GetButtonDown("GP_Y"); // sets Y_Input to true if Y is pressed (Semi Automatic)
+        // count again; a press is kept until the next physics step reads it.
+        A_Input |= Input.GetButtonDown("GP_A"); // sets A_Input to true if A is pressed (Semi Automatic)
+        B_Input |= Input.GetButtonDown("GP_B"); // sets B_Input to true if B is pressed (Semi Automatic)
+        X_Input |= Input.GetButtonDown("GP_X"); // sets X_Input to true if X is pressed (Semi Automatic)
+        Y_Input |= Input.GetButtonDown("GP_Y"); // sets Y_Input to true if Y is pressed (Semi Automatic)
 
         if(CanMove == true)
         {
@@ -82,6 +82,8 @@ public class MovementScripts : MonoBehaviour
     // if player enters the prompt UI (Activates when player steps into a character's textbox range)
     private void OnTriggerEnter2D(Collider2D collision)
     {
+        A_Input = B_Input = X_Input = Y_Input = false; // a press before the prompt does not answer it
+
         // Every trigger the player enters must carry a Data component, since GetComponent is used
         // without a null check.
         if(collision.GetComponent<Data>().MustRespond == true)
@@ -110,8 +112,7 @@ public class MovementScripts : MonoBehaviour
     // when player stays in the prompt UI, the button inputs are checked 
     private void OnTriggerStay2D(Collider2D collision)
     {
-        // The button flags are refreshed in Update, and this runs on the physics step, so a press
-        // can be missed or seen twice when the two rates differ.
+        // The button flags are kept by Update until this physics step reads them, then cleared.
         switch (Prompt_Input)
         {
             case 0: //this is for A
@@ -173,6 +174,7 @@ public class MovementScripts : MonoBehaviour
             collision.GetComponent<SM>().scenechangescript();
             //Loads the next scene once player inputs correct button prompt
         }
+        A_Input = B_Input = X_Input = Y_Input = false;
 
     }
 

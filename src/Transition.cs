@@ -3,7 +3,7 @@ using UnityEngine.SceneManagement;
 
 public class Transition : MonoBehaviour
 {
-    public string whatScene;
+    public string whatScene = "1stfloorhouse";
 
     /// <summary>
     /// Compares the tag with "Player" directly, so the player object must carry exactly that tag.
@@ -13,9 +13,8 @@ public class Transition : MonoBehaviour
         //once thè player runs into thè object with this script (preferable a box or a trigger)
         if(collision.tag == "Player")
         {
-            // Always loads this scene; the whatScene field is not read.
-            SceneManager.LoadScene("1stfloorhouse"); 
-            //it switches towards the first floor of the house
+            SceneManager.LoadScene(whatScene); 
+            //it switches towards the scene in whatScene, by default the first floor of the house
         }
     }
 }

@@ -118,6 +118,23 @@ public class JobTests
         Assert.True(Movement.CanMove);
         Assert.All(Host.Icons(house.character), icon => Assert.False(icon.activeSelf));
         Assert.Equal("kitchen", SceneManager.GetActiveScene().name);
+
+        // two frames to one physics step, the press on the first, still answer
+        MovePlayerTo(house.shopper);
+        MovePlayerTo(house.character);
+        Input.buttonsDown.Add(buttons[Movement.Prompt_Input]);
+        house.player.SendMessage("Update");
+        Input.buttonsDown.Clear();
+        house.player.SendMessage("Update");
+        Physics2D.Simulate(0.02f);
+        Assert.True(Movement.CanMove);
+
+        // a press made before the prompt shows does not answer it
+        Movement.ButtonScramble = true;
+        MovePlayerTo(house.shopper);
+        Host.Hold(0, 0, "GP_A");
+        MovePlayerTo(house.character);
+        Assert.False(Movement.CanMove);
     }
 
     [Fact]
