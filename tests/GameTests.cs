@@ -8,11 +8,11 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 // Each test plays the house that the example host builds, through the real scripts.
-public class JobTests
+public class GameTests
 {
     private readonly House house;
 
-    public JobTests()
+    public GameTests()
     {
         SceneManager.GetActiveScene().objects.Clear();
         house = Host.Build();
@@ -109,7 +109,7 @@ public class JobTests
         string[] buttons = { "GP_A", "GP_B", "GP_X", "GP_Y" };
         int prompt = Movement.Prompt_Input;
 
-        Host.Hold(0, 0, buttons[(prompt + 1) % 4]);
+        Host.Hold(0, 0, buttons[(prompt + 1) % buttons.Length]);
         Assert.False(Movement.CanMove);
         Assert.True(Host.Icons(house.character)[prompt].activeSelf);
         Assert.Equal("menu", SceneManager.GetActiveScene().name);
