@@ -16,8 +16,8 @@ public class MovementScripts : MonoBehaviour
     private float h_Input; 
     private float v_Input; 
 
-    // rigidbod component for the player
-    private Rigidbody2D me;
+    // rigidbody component for the player
+    private Rigidbody2D body;
 
     // the prompt inputs from controller
     private bool A_Input;
@@ -36,7 +36,7 @@ public class MovementScripts : MonoBehaviour
     {
         ButtonScramble = false;
         MovementSpeed = 4; // speed is 4
-        me = gameObject.GetComponent<Rigidbody2D>(); // gets the player's Rigidbody
+        body = gameObject.GetComponent<Rigidbody2D>(); // gets the player's Rigidbody
     }
 
     // Update is called once per frame
@@ -70,13 +70,13 @@ public class MovementScripts : MonoBehaviour
     {
         // Force is added every frame instead of setting velocity, so speed builds up and depends
         // on the body's drag and mass.
-        me.AddForce(new Vector2(h_Input * MovementSpeed, v_Input * MovementSpeed));
+        body.AddForce(new Vector2(h_Input * MovementSpeed, v_Input * MovementSpeed));
     }
     
     private void InvertedMovement()
     {
         // Negating both axes makes up move down and left move right.
-        me.AddForce(new Vector2(-h_Input * MovementSpeed, -v_Input * MovementSpeed));
+        body.AddForce(new Vector2(-h_Input * MovementSpeed, -v_Input * MovementSpeed));
     }
 
     // if player enters the prompt UI (Activates when player steps into a character's textbox range)

@@ -5,7 +5,7 @@ public class aiShopping : MonoBehaviour
     public Transform maxLeft, maxRight;
     private Transform trans;
     private Vector3 scale;
-    private Rigidbody2D rgb;
+    private Rigidbody2D body;
     
     enum shoppingStates {idle, move};
     private shoppingStates shopStates = shoppingStates.move; 
@@ -14,7 +14,7 @@ public class aiShopping : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        rgb = GetComponent<Rigidbody2D>();
+        body = GetComponent<Rigidbody2D>();
         trans = GetComponent<Transform>();
         scale = trans.localScale;
     }
@@ -50,14 +50,14 @@ public class aiShopping : MonoBehaviour
 
     private void idleState()
     {
-        rgb.velocity = new Vector2(0,0);
+        body.velocity = new Vector2(0,0);
     }
 
     private void moveState()
     {
         // Dividing by the starting scale leaves only the sign, so velocity is +speed or -speed,
         // e.g. 50 or -50 with the default.
-        rgb.velocity = new Vector2((trans.localScale.x/scale.x) * speed, rgb.velocity.y);
+        body.velocity = new Vector2((trans.localScale.x/scale.x) * speed, body.velocity.y);
     }
 
     private void changeDirection()
