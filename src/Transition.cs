@@ -10,7 +10,7 @@ public class Transition : MonoBehaviour
     /// </summary>
     void OnTriggerEnter2D (Collider2D collision)
     {
-        //once thè player runs into thè object with this script (preferable a box or a trigger)
+        //once the player runs into the object with this script (preferable a box or a trigger)
         if(collision.tag == "Player")
         {
             SceneManager.LoadScene(whatScene); 
